@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class EnemyBullet : MonoBehaviour
+{
+    public int dmg;
+
+    public void Death()
+    {
+        Destroy(gameObject);
+    }
+}
