@@ -5,6 +5,7 @@ public class Statistics : MonoBehaviour
 {
     public int KilledEnemiesInGame;
     int moneyInStart;
+    float timeInStart;
 
     public int LongestGame;
 
@@ -15,6 +16,7 @@ public class Statistics : MonoBehaviour
     void Start()
     {
         moneyInStart = PlayerPrefs.GetInt("Money");
+        timeInStart = Time.time;
 
         tempKilledEnemiesInGame = PlayerPrefs.GetInt("MaxKilledEnemiesInGame", 0);
         tempEarnedMoneyInGame = PlayerPrefs.GetInt("MaxEarnedMoneyInGame", 0);
@@ -23,8 +25,8 @@ public class Statistics : MonoBehaviour
 
     private void Update()
     {
-        // Time.time counts seconds since the application started, rounded to whole seconds.
-        LongestGame = Convert.ToInt32(Time.time);
+        // Seconds since this game's Start, rounded to whole seconds.
+        LongestGame = Convert.ToInt32(Time.time - timeInStart);
     }
 
     /// <summary>
@@ -47,8 +49,7 @@ public class Statistics : MonoBehaviour
             PlayerPrefs.SetInt("MaxEarnedMoneyInGame", PlayerPrefs.GetInt("Money") - moneyInStart);
         }
 
-        // Adds the whole current balance, not just this game's earnings, to the EarnedMoney total.
-        PlayerPrefs.SetInt("EarnedMoney", PlayerPrefs.GetInt("EarnedMoney", 0) + PlayerPrefs.GetInt("Money"));
+        PlayerPrefs.SetInt("EarnedMoney", PlayerPrefs.GetInt("EarnedMoney", 0) + PlayerPrefs.GetInt("Money") - moneyInStart);
     }
 
     public void KillEnemy()

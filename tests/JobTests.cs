@@ -92,14 +92,15 @@ public class JobTests
         var records = new[] { "MaxKilledEnemiesInGame", "LongestGame", "MaxEarnedMoneyInGame", "EarnedMoney" };
         foreach (var record in records) PlayerPrefs.SetInt(record, best);
         PlayerPrefs.SetInt("Money", 100);
-        Time.time = 0;
+        Time.time = 100;
         var statistics = Make<Statistics>();
+        Engine.Frame();
         Engine.Frame(2);
         statistics.KillEnemy();
         Assert.Equal(1, PlayerPrefs.GetInt("KilledEnemies"));
         PlayerPrefs.SetInt("Money", 130);
         statistics.EndGame();
-        Assert.Equal(new[] { kills, longest, earned, best + 130 }, records.Select(key => PlayerPrefs.GetInt(key)));
+        Assert.Equal(new[] { kills, longest, earned, best + 30 }, records.Select(key => PlayerPrefs.GetInt(key)));
     }
 
     [Fact]
